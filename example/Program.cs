@@ -97,6 +97,7 @@ public class Program
             board.throwingText = NewText("ThrowingScore", "");
             board.totalText = NewText("TotalScore", "");
             var back = NewButton("Back", board.GotoBack);
+            back.AddComponent<Image>();
             back.AddComponent<BtnController3>();
             board.backBtn = back.GetComponent<Button>();
         });
@@ -225,7 +226,7 @@ public class Program
 
     static GameObject NewButton(string name, Action onClick)
     {
-        var button = NewImage(name, null, true).gameObject;
+        var button = NewUiObject(name);
         button.AddComponent<Animator>();
         button.AddComponent<Button>().onClick = onClick;
         return button;
