@@ -18,10 +18,7 @@ public class Program
         Play(Console.In);
     }
 
-    /// <summary>
-    /// Starts a new run from the scene of that name.
-    /// </summary>
-    public static void Begin(string sceneName)
+    static Program()
     {
         Scene("Intro", () =>
         {
@@ -101,6 +98,13 @@ public class Program
             back.AddComponent<BtnController3>();
             board.backBtn = back.GetComponent<Button>();
         });
+    }
+
+    /// <summary>
+    /// Starts a new run from the scene of that name.
+    /// </summary>
+    public static void Begin(string sceneName)
+    {
         Engine.Begin(sceneName);
     }
 
@@ -114,13 +118,13 @@ public class Program
         {
             var parts = line.Trim().Split(' ', 2);
             var argument = parts.Length > 1 ? parts[1] : "";
-            var numbers = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             switch (parts[0])
             {
                 case "":
                     break;
                 case "wait":
-                    for (int frame = 0; frame < Math.Round(float.Parse(argument) / Time.deltaTime); frame++)
+                    var frames = Math.Round(float.Parse(argument) / Time.deltaTime);
+                    for (int frame = 0; frame < frames; frame++)
                     {
                         Engine.Frame();
                     }
@@ -137,9 +141,11 @@ public class Program
                     });
                     break;
                 case "mouse":
+                    var numbers = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    var move = new Vector3(float.Parse(numbers[0]), float.Parse(numbers[1]), 0);
                     for (int frame = 0; frame < (numbers.Length > 2 ? int.Parse(numbers[2]) : 1); frame++)
                     {
-                        Input.mouseMove = new Vector3(float.Parse(numbers[0]), float.Parse(numbers[1]), 0);
+                        Input.mouseMove = move;
                         Engine.Frame();
                     }
                     break;
