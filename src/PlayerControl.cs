@@ -82,22 +82,21 @@ public class PlayerControl : MonoBehaviour
             {
                 if (is_pulling)
                 {
-                    // Pulling sets a fixed speed rather than adding, so speed never exceeds 0.02
+                    // Pulling sets a fixed speed rather than adding, so speed never exceeds 1.2
                     // and the 5.0 cap is never reached.
-                    boat_speed = 0.02f;     // move code
+                    boat_speed = 1.2f;     // move code
                 }
                 else
                 {
-                    // Coasting loses 0.01 per second, so from 0.02 the boat stops after about 2
+                    // Coasting loses 0.6 per second, so from 1.2 the boat stops after about 2
                     // seconds.
-                    boat_speed -= 0.01f * Time.deltaTime;       // Decrease code
+                    boat_speed -= 0.6f * Time.deltaTime;       // Decrease code
                 }
             }
 
             boat_speed = Mathf.Clamp(boat_speed, 0, BOAT_SPEED_MAX);
 
-            // Speed is per frame, not scaled by deltaTime, so distance depends on frame rate.
-            transform.Translate(new Vector3(0f, boat_speed, 0));
+            transform.Translate(new Vector3(0f, boat_speed * Time.deltaTime, 0));
         }
 
     }

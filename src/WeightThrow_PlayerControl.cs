@@ -17,6 +17,7 @@ public class WeightThrow_PlayerControl : MonoBehaviour
     public GameObject panel;    // Scoring Panel 오브젝트
     public Text scoreText;      // 총점 출력 Text
     public int score;
+    private bool has_thrown;        // has the weight been thrown?
 
     void Start()
     {
@@ -59,18 +60,21 @@ public class WeightThrow_PlayerControl : MonoBehaviour
 
         rotation_speed = Mathf.Clamp(rotation_speed, 0, ROTATION_SPEED_MAX);
 
-        anim.speed = rotation_speed;
-
-        if (Input.GetMouseButtonDown(0))
+        // Once thrown, the throw animation keeps its own speed.
+        if (!has_thrown)
         {
+            anim.speed = rotation_speed;
+        }
+
+        if (Input.GetMouseButtonDown(0) && !has_thrown)
+        {
+            has_thrown = true;
             anim.speed = 1.5f;
             anim.Play("ThrowAnim");           // 조정자가 재생을 요청한 애니메이션의 재생을 시작합니다.
             // Score is the spin speed times ten, truncated; the 3.0 cap gives at most 30.
             score = (int)(rotation_speed * 10);
             scoreText.GetComponent<Text>().text = score.ToString() + "M";
             StartCoroutine("PanelOn");
-            // Further clicks before the scene change overwrite the saved score and start more
-            // panel coroutines.
             PlayerPrefs.SetInt("throwingScore", score);
         }
 

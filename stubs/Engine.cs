@@ -168,7 +168,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static readonly float deltaTime = 1f / 60;
+        public static float deltaTime = 1f / 60;
     }
 
     public enum KeyCode

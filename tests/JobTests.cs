@@ -98,15 +98,25 @@ public class JobTests
         Assert.Contains("scene RowingTuto", Session.Run("wait 5"));
     }
 
-    [Fact]
-    public void RowingFlicksReachTheFinishWhichSavesTheShownScore()
+    [Theory]
+    [InlineData(60)]
+    [InlineData(120)]
+    public void RowingFlicksReachTheFinishWhichSavesTheShownScore(int framesPerSecond)
     {
-        Program.Begin("Rowing");
-        Session.Run("wait 3\nmouse 0 20 1000");
-        Assert.True(Session.Find<Image>("EndImage").enabled);
-        Assert.Equal("Your score is 70", Session.Shown("LastScore"));
-        Assert.Equal(70, PlayerPrefs.GetInt("rowingScore"));
-        Assert.Contains("scene ThrowingTuto", Session.Run("wait 5"));
+        Time.deltaTime = 1f / framesPerSecond;
+        try
+        {
+            Program.Begin("Rowing");
+            Session.Run("wait 3\nmouse 0 20 " + framesPerSecond * 50 / 3);
+            Assert.True(Session.Find<Image>("EndImage").enabled);
+            Assert.Equal("Your score is 70", Session.Shown("LastScore"));
+            Assert.Equal(70, PlayerPrefs.GetInt("rowingScore"));
+            Assert.Contains("scene ThrowingTuto", Session.Run("wait 5"));
+        }
+        finally
+        {
+            Time.deltaTime = 1f / 60;
+        }
     }
 
     [Fact]
@@ -136,6 +146,7 @@ public class JobTests
         Assert.False(thrower.panel.activeSelf);
         Session.Run("wait 2.1");
         Assert.True(thrower.panel.activeSelf);
+        Assert.Equal(1.5f, Session.Find<Animator>("Thrower").speed);
         Assert.Contains("scene Waterbreak", Session.Run("wait 5"));
     }
 
