@@ -143,7 +143,8 @@ public class Program
                 case "mouse":
                     var numbers = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                     var move = new Vector3(float.Parse(numbers[0]), float.Parse(numbers[1]), 0);
-                    for (int frame = 0; frame < (numbers.Length > 2 ? int.Parse(numbers[2]) : 1); frame++)
+                    var moves = numbers.Length > 2 ? int.Parse(numbers[2]) : 1;
+                    for (int frame = 0; frame < moves; frame++)
                     {
                         Input.mouseMove = move;
                         Engine.Frame();
