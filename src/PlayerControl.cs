@@ -56,8 +56,6 @@ public class PlayerControl : MonoBehaviour
 
         if (moveOn)
         {
-            Vector3 pos = Input.mousePosition;  // 마우스 포지션값 얻기
-
             // Pulling needs a vertical mouse delta above 10 in one frame; exactly 10 leaves the
             // previous state unchanged.
             if (Input.GetAxis("Mouse Y") > 10.0f)   // 현재 마우스 움직임의 양이 10보다 크다면

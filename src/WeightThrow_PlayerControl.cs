@@ -29,8 +29,6 @@ public class WeightThrow_PlayerControl : MonoBehaviour
 
     void Update()
     {
-        Vector2 pos = Input.mousePosition;
-
         // The thresholds stack, so a move beyond 20 adds 0.03+0.01+0.005+0.001 = 0.046 in one
         // frame.
         if (Input.GetAxis("Mouse X") > 5.0f || Input.GetAxis("Mouse X") < -5.0f

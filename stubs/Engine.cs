@@ -45,7 +45,6 @@ namespace UnityEngine
         {
             frameCount++;
             time = frameCount * (double)Time.deltaTime;
-            Input.mousePosition = Input.mousePosition + Input.mouseMove;
 
             var scripts = objects.SelectMany(thing => thing.components.OfType<MonoBehaviour>()).Where(Running).ToList();
             foreach (var script in scripts.Where(script => !script.started))
@@ -178,7 +177,6 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static Vector3 mousePosition;
         // Set by the host for one frame.
         public static Vector3 mouseMove;
         public static KeyCode? keyDown;

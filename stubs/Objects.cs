@@ -240,17 +240,6 @@ namespace UnityEngine
         }
     }
 
-    public struct Vector2
-    {
-        public float x;
-        public float y;
-
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2 { x = v.x, y = v.y };
-        }
-    }
-
     public struct Color
     {
         public float r;
