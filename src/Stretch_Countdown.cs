@@ -36,11 +36,11 @@ public class Stretch_Countdown : MonoBehaviour
         yield return new WaitForSeconds(1f);
         CountDownText.enabled = false;
 
-        StartCoroutine("StartImage1");
+        StartCoroutine("StartImageOn");
 
     }
 
-    IEnumerator StartImage1()
+    IEnumerator StartImageOn()
     {
         StartImage.GetComponent<Image>().enabled = true;
         yield return new WaitForSeconds(1f);
