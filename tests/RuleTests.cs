@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on, grouped by game.
+/// The rules that the games rest on, grouped by game.
 /// </summary>
 public class RuleTests
 {

@@ -3,9 +3,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game, each played from the scene it needs.
+/// One test for each thing the game does, each played from the scene it needs.
 /// </summary>
-public class JobTests
+public class PlayTests
 {
     [Fact]
     public void FadeSplashLoadsMainOnlyAfterFadingOutHoldingAndFadingIn()
