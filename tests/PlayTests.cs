@@ -146,7 +146,7 @@ public class PlayTests
         Assert.False(thrower.panel.activeSelf);
         Session.Run("wait 2.1");
         Assert.True(thrower.panel.activeSelf);
-        Assert.Equal(1.5f, Session.Find<Animator>("Thrower").speed);
+        Assert.Equal(1.5f, thrower.GetComponent<Animator>().speed);
         Assert.Contains("scene Waterbreak", Session.Run("wait 5"));
     }
 
